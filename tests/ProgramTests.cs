@@ -70,4 +70,15 @@ public class ProgramTests
             Assert.Equal(0, process.ExitCode);
         }
     }
+
+    [Fact]
+    public void SystemVariablesAreStoredUnderTheMachineKeyAndRemoved()
+    {
+        string home = NewHome();
+        string values = Path.Combine(home, "LocalMachine/system/currentcontrolset/control/session manager/environment/values.xml");
+        Run(home, "-as", "SYSTEM_VARIABLE", "system_value");
+        Assert.Contains("<value name=\"SYSTEM_VARIABLE\"\ntype=\"string\">system_value</value>", File.ReadAllText(values));
+        Run(home, "-rs", "SYSTEM_VARIABLE");
+        Assert.DoesNotContain("SYSTEM_VARIABLE", File.ReadAllText(values));
+    }
 }
