@@ -43,7 +43,7 @@ class Program{
                         string final_string = "";
                         for (int i = 0; i < NewArgs.Length; i++)
                         {
-                            final_string += " " + NewArgs[i];
+                            final_string += (i > 0 ? " " : "") + NewArgs[i];
                         }
                         AddLocal(args[1], final_string);
                     }

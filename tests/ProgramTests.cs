@@ -72,6 +72,16 @@ public class ProgramTests
     }
 
     [Fact]
+    public void LocalVariablesAreStoredReadAndRemoved()
+    {
+        string home = NewHome();
+        Run(home, "-al", "LOCAL_VARIABLE", "hello", "world");
+        Assert.Equal("hello world", Run(home, "-g", "LOCAL_VARIABLE")[1]);
+        Run(home, "-rl", "LOCAL_VARIABLE");
+        Assert.Equal("", Run(home, "-g", "LOCAL_VARIABLE")[1]);
+    }
+
+    [Fact]
     public void SystemVariablesAreStoredUnderTheMachineKeyAndRemoved()
     {
         string home = NewHome();
