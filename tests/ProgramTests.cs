@@ -57,6 +57,7 @@ public class ProgramTests
     [Theory]
     [InlineData("-x")]
     [InlineData("-as", "NAME")]
+    [InlineData("-al")]
     public void ErrorsOpenAnErrorMessageBox(params string[] args)
     {
         using (Process process = Start(NewHome(), args))
