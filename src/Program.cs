@@ -100,11 +100,11 @@ class Program{
         System.Console.WriteLine("  -g (NAME) / Get a local Variable Environment");
     }
 
-    static void Add(string args1, string args2)
+    static void Add(string name, string value)
     {
         try
         {
-            Environment.SetEnvironmentVariable(args1, args2, EnvironmentVariableTarget.Machine);
+            Environment.SetEnvironmentVariable(name, value, EnvironmentVariableTarget.Machine);
         }
         catch (System.Security.SecurityException e)
         {
@@ -112,11 +112,11 @@ class Program{
         }
     }
 
-    static void Remove(string args1)
+    static void Remove(string name)
     {
         try
         {
-            Environment.SetEnvironmentVariable(args1, null, EnvironmentVariableTarget.Machine);
+            Environment.SetEnvironmentVariable(name, null, EnvironmentVariableTarget.Machine);
         }
         catch (System.Security.SecurityException e)
         {
@@ -124,11 +124,11 @@ class Program{
         }
     }
 
-    static void AddLocal(string args1, string args2)
+    static void AddLocal(string name, string value)
     {
         try
         {
-            Environment.SetEnvironmentVariable(args1, args2, EnvironmentVariableTarget.User);
+            Environment.SetEnvironmentVariable(name, value, EnvironmentVariableTarget.User);
         }
         catch (System.Security.SecurityException e)
         {
@@ -136,11 +136,11 @@ class Program{
         }
     }
 
-    static void RemoveLocal(string args1)
+    static void RemoveLocal(string name)
     {
         try
         {
-            Environment.SetEnvironmentVariable(args1, null, EnvironmentVariableTarget.User);
+            Environment.SetEnvironmentVariable(name, null, EnvironmentVariableTarget.User);
         }
         catch (System.Security.SecurityException e)
         {
@@ -148,9 +148,9 @@ class Program{
         }
     }
 
-    static void get(string args1)
+    static void get(string name)
     {
-        System.Console.WriteLine("\n"+Environment.GetEnvironmentVariable(args1, EnvironmentVariableTarget.User));
+        System.Console.WriteLine("\n"+Environment.GetEnvironmentVariable(name, EnvironmentVariableTarget.User));
     }
 
     static void List()
